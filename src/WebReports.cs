@@ -55,11 +55,11 @@ namespace WebReportCppSharp
         static internal class WebReportsInvoke_Nix
         {
             /// <summary>
-            /// CharSet.Ansi marshals request as a narrow single-byte string, so characters outside
-            /// the system code page may not reach the engine intact.
+            /// request is marshalled as UTF-8, the same encoding the report is read back in,
+            /// so characters outside the system code page reach the engine intact.
             /// </summary>
             [DllImport("libCVReportEngine.so", CharSet = CharSet.Ansi)]
-            static public extern void OpenReport(string request, ref IntPtr response, ref int length, int userId,int requestType);
+            static public extern void OpenReport([MarshalAs(UnmanagedType.LPUTF8Str)] string request, ref IntPtr response, ref int length, int userId,int requestType);
            
             [DllImport("libCVReportEngine.so", CharSet = CharSet.Ansi)]
             static public extern void CloseReport(IntPtr handle);
@@ -69,7 +69,7 @@ namespace WebReportCppSharp
         static internal class WebReportsInvoke_Win
         {
             [DllImport("CVReportEngine.dll", CharSet = CharSet.Ansi)]
-            static public extern void OpenReport(string request, ref IntPtr response, ref int length, int userId, int requestType);
+            static public extern void OpenReport([MarshalAs(UnmanagedType.LPUTF8Str)] string request, ref IntPtr response, ref int length, int userId, int requestType);
 
             [DllImport("CVReportEngine.dll", CharSet = CharSet.Ansi)]
             static public extern void CloseReport(IntPtr handle);
